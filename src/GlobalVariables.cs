@@ -1,0 +1,4 @@
+public class GlobalVariables
+{
+    public static bool removeAds;
+}
