@@ -60,9 +60,8 @@ public class playSceneController : MonoBehaviour
 
     public void savePuzzleinPrefs()
     {
-        // Entries are stored as "#" plus the category name and index, checked with a substring
-        // match.
-        if (!PlayerPrefs.GetString("passedPuzzles").Contains(loadedPuzle.categoryEnum.ToString() + loadedPuzle.index))
+        // Entries are stored as "#" plus the category name and index, each checked as a whole entry.
+        if (!(PlayerPrefs.GetString("passedPuzzles") + "#").Contains("#" + loadedPuzle.categoryEnum.ToString() + loadedPuzle.index + "#"))
         {
             PlayerPrefs.SetString("passedPuzzles", PlayerPrefs.GetString("passedPuzzles") + "#" + loadedPuzle.categoryEnum.ToString() + loadedPuzle.index);
             // The per-category flag is set only the first time this puzzle is recorded.

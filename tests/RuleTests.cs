@@ -43,6 +43,12 @@ public class RuleTests : GameTest
         Send("Main Camera", "Win");
         Assert.Equal("#Animals0", PlayerPrefs.GetString("passedPuzzles"));
         Assert.Equal(0, PlayerPrefs.GetInt("AnimalsintUnlockedForVideoWatch"));
+        // Puzzle 10 passed before does not count as puzzle 1.
+        PlayerPrefs.SetString("passedPuzzles", "#Animals10");
+        GameManager.instance.PuzzleNextToLoad = GameManager.instance.Mydata.categories[0].puzzleStories[1];
+        Load("table");
+        Send("Main Camera", "Win");
+        Assert.Equal("#Animals10#Animals1", PlayerPrefs.GetString("passedPuzzles"));
     }
 
     [Fact]
