@@ -255,8 +255,6 @@ public class AdsManager : MonoBehaviour {
 
         string message = parts[0];
         string id = parts[1];
-        int ua;
-        string actionType = string.Empty;
         switch (id)
         {
             case "3": //video reward
