@@ -191,7 +191,7 @@ public class AdsManager : MonoBehaviour {
                         // absent or not "true". bannerReady is set in either case.
                         if (SceneManager.GetActiveScene().name == "table")
                         {
-                            ShowBanner(1);
+                            ShowBanner(ID_Banner);
                         }
                     }
                     bannerReady = true;
