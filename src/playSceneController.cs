@@ -46,11 +46,11 @@ public class playSceneController : MonoBehaviour
         if (numberOfEmptyFields == 0)
         {
             Debug.Log("Pobeda");
-             StartCoroutine(Wait1sec());
+             StartCoroutine(WaitThenShowWinPopUp());
         }
     }
 
-    IEnumerator Wait1sec()
+    IEnumerator WaitThenShowWinPopUp()
     {
         // The win popup appears 0.6 seconds after the last slot is filled.
         yield return new WaitForSeconds(0.6f);
