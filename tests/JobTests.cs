@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, in its order.
+/// One test for each thing the game does, started as the player or the native side starts it.
 /// </summary>
 public class JobTests : GameTest
 {
